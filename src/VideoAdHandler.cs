@@ -39,6 +39,7 @@ public class VideoAdHandler : MonoBehaviour {
                 if (PlayerPrefs.GetInt("RewardVideoReward") == 3)
                 {
                     Mission_status.instance.invincible = true;
+                    Mission_status.instance.player_health.emune = true;
                     PlayerPrefs.SetInt("RewardVideoReward", 0);
                 }
                

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Game_Manager : MonoBehaviour {
+
+    public Transform Target_toshootAt;//the player that the enemies aim at
+}
