@@ -37,7 +37,7 @@ public class Branding_Manager : MonoBehaviour {
 
     /// <summary>
     /// With "adsFree" set to 1 nothing is shown. wait=true leaves time running, and wait=false
-    /// slows time once the panels close.
+    /// slows time once the panels close, if a window is still open.
     /// </summary>
     public void call_applovin(bool wait = true)
     {
@@ -92,7 +92,7 @@ public class Branding_Manager : MonoBehaviour {
 
         yield return new WaitForSeconds(.25f);
 
-        if (timestop)
+        if (timestop && GUI_Controls.instance.window_open)
         {
             // Nothing here restores timeScale to 1.
             Time.timeScale = .01f;

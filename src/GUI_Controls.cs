@@ -376,7 +376,7 @@ public class GUI_Controls : MonoBehaviour {
     {
 
         // All four windows are turned off without checking which one is open.
-        Destroy(GameObject.Find("housead"));
+        Destroy(GameObject.Find("housead(Clone)"));
        
         pause_window.SetActive(false);
         powerups_window.SetActive(false);

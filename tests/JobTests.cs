@@ -85,11 +85,13 @@ public class JobTests : GameTest
         Assert.Equal(1, Get<TweenScale>("Windows").factor);
         Play("click GUI power_up_menu");
         Assert.True(Shown("Powerups_window") && !Shown("Pause_window"));
-        Assert.Single(Engine.Objects, o => o.name == "housead");
+        Assert.Single(Engine.Objects, o => o.name == "housead(Clone)");
         Play("click GUI power_up_menu", "wait 0.5");
-        Assert.True(!Shown("Powerups_window") && Shown("Controls") && Shown("Minimap") && !Shown("housead"));
+        Assert.True(!Shown("Powerups_window") && Shown("Controls") && Shown("Minimap") && !Shown("housead(Clone)"));
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(0, Get<TweenScale>("Windows").factor);
+        Play("click GUI cars_menu", "wait 1", "click GUI cars_menu", "wait 4");
+        Assert.Equal(1, Time.timeScale);
         Play("click GUI cars_menu");
         Assert.True(Shown("Cars_window"));
         Assert.Equal(1, Time.timeScale);

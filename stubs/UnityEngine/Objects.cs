@@ -38,9 +38,10 @@ namespace UnityEngine
             else if (o is Component comp) comp.gameObject.components.Remove(comp);
         }
 
+        // As in the engine, the copy's name is the original's with "(Clone)" after it.
         public static Object Instantiate(Object original)
         {
-            return new GameObject(original.name);
+            return new GameObject(original.name + "(Clone)");
         }
     }
 
