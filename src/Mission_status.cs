@@ -137,6 +137,7 @@ public class Mission_status : MonoBehaviour {
 			}
 			
 			saves.current_mission = 0;
+			saves.save_progress ();
 			
 			Main_GUI.SetActive (true);
 			gameObject.SetActive (false);

@@ -227,7 +227,8 @@ public class JobTests : GameTest
     {
         string dir = Directory.CreateTempSubdirectory().FullName;
         Run(dir, "enter Marker_1_1 Police", "wait 0.1", "enter Checkpoint_1_1 Police", "enter Checkpoint_1_1_last Police",
-            "wait 0.1", "click Mission_status close_this", "enter Marker_1_2 Police", "wait 0.1", "move Police 45 0 0", "wait 6");
+            "wait 0.1", "click Mission_status close_this");
+        Run(dir, "enter Marker_1_2 Police", "wait 0.1", "move Police 45 0 0", "wait 6");
         string shown = Run(dir, "wait 0.1", "show Saves", "show mission1_2");
         Assert.Contains("Money = 150; current_mission = 3; current_car = 1; car1 = True", shown);
         Assert.Contains("mission1_2: active True", shown);
