@@ -126,11 +126,6 @@ public class GUI_Controls : MonoBehaviour {
         }
 
         //converting the bar progress:
-        float percentage_health = saves.Health / 100;
-
-        float percentage_armor = saves.Armor / 300;
-
-
         float OldValue_h = saves.Health;
         float OldMax_h = 100;
         float OldMin_h = 0;
@@ -173,14 +168,14 @@ public class GUI_Controls : MonoBehaviour {
         // button pressed decides the stored value.
         PlayerPrefs.SetInt("RewardVideoReward", 2);
         // Starts a 120-second cooldown, which hides the button on the next Update.
-        rewardVidCoinTimer = 120f;
+        rewardVidCoinTimer = rewardVidTimer;
     }
 
     public void rewardInvincBtn()
     {
         VideoAdHandler.instance.ShowAdvertisement();
         PlayerPrefs.SetInt("RewardVideoReward", 3);
-        rewardVidInvincTimer = 120f;
+        rewardVidInvincTimer = rewardVidTimer;
 
     }
     //======================================================
