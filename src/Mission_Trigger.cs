@@ -9,7 +9,7 @@ public class Mission_Trigger : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        if ((other.transform).name == "Police" || other.transform.tag == "Car Collider")
+        if (other.transform.name == "Police" || other.transform.tag == "Car Collider")
         {
             mission_control missions = GameObject.Find("Missions").GetComponent<mission_control>();
             missions.saves.current_mission = mission_number;

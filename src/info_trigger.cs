@@ -24,7 +24,7 @@ public class info_trigger : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if ((other.transform).name == "Police" || other.transform.tag == "Car Collider")
+        if (other.transform.name == "Police" || other.transform.tag == "Car Collider")
         {
             if (last_checkpoint)
             {
@@ -65,7 +65,7 @@ public class info_trigger : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        if ((other.transform).name == "Police" || other.transform.tag == "Car Collider")
+        if (other.transform.name == "Police" || other.transform.tag == "Car Collider")
         {
             this.gameObject.SetActive(false);
 
