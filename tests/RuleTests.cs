@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules, branches and error paths that the jobs rest on.
+// The rules, branches and error paths that the game rests on.
 public class RuleTests : GameTest
 {
     [Theory] // the player at 10 (shooting_dist) and at 30 (detection_dist) from the enemy

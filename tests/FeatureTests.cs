@@ -24,10 +24,10 @@ public abstract class GameTest
     protected static Save_score Saves { get { return Get<Save_score>("Saves"); } }
 }
 
-// One test a job of shared/jobs.md, through the scene that example/ builds and its typed commands.
-public class JobTests : GameTest
+// What the game does, one test each, through the scene that example/ builds and its typed commands.
+public class FeatureTests : GameTest
 {
-    [Fact] // J1
+    [Fact]
     public void EnemyAimsThenFiresAndStandsByWhenThePlayerIsDead()
     {
         AiCriminal ai = Get<AiCriminal>("Criminal");
@@ -44,7 +44,7 @@ public class JobTests : GameTest
         Assert.Equal("Standby", Get<Animation>("Criminal").playing);
     }
 
-    [Fact] // J2
+    [Fact]
     public void MarkerShowsAndHidesAndCoverEnds()
     {
         Play("click Criminal focus_on_target true");
@@ -54,7 +54,7 @@ public class JobTests : GameTest
         Assert.Equal("standing_aim 1", Get<Animation>("Criminal").playing);
     }
 
-    [Fact] // J3
+    [Fact]
     public void FastBodyKnocksTheEnemyOut()
     {
         Play("hit Criminal Car1 6");
@@ -62,7 +62,7 @@ public class JobTests : GameTest
         Assert.Equal(0, Get<Damage_indicator>("Criminal").Armor);
     }
 
-    [Fact] // J4
+    [Fact]
     public void BarsFollowTheSavesAndTheHealthButtonShowsBelowFifty()
     {
         Saves.Health = 40;
@@ -76,7 +76,7 @@ public class JobTests : GameTest
         Assert.False(Shown("Health_btn"));
     }
 
-    [Fact] // J5
+    [Fact]
     public void WindowsOpenSwapAndClose()
     {
         Play("click GUI pause_menu", "wait 0.5");
@@ -99,7 +99,7 @@ public class JobTests : GameTest
         Assert.Equal(0.01f, Time.timeScale);
     }
 
-    [Fact] // J6
+    [Fact]
     public void OnlyAnUnlockedCarIsChosen()
     {
         Play("click GUI select_car2");
@@ -111,7 +111,7 @@ public class JobTests : GameTest
         Assert.Equal(5, Obj("Car3").transform.position.z);
     }
 
-    [Fact] // J7
+    [Fact]
     public void CoinVideoPaysAndTheButtonWaitsForItsCooldown()
     {
         Play("click GUI rewardCoinBtn", "ad watched", "wait 0.1");
@@ -121,14 +121,14 @@ public class JobTests : GameTest
         Assert.True(Shown("RewardVidCoinBtn"));
     }
 
-    [Fact] // J7, issue 5
+    [Fact]
     public void InvincibilityVideoMakesThePlayerImmune()
     {
         Play("click GUI rewardInvincBtn", "ad watched", "move Police 45 0 0", "wait 1");
         Assert.Equal(100, Saves.Health);
     }
 
-    [Fact] // J8
+    [Fact]
     public void MarkerStartsAMissionAndAbortFailsIt()
     {
         Play("enter Marker_1_1 Police", "wait 0.1");
@@ -140,7 +140,7 @@ public class JobTests : GameTest
         Assert.Equal(0, Saves.current_mission);
     }
 
-    [Fact] // J9
+    [Fact]
     public void CheckpointsLeadToTheMissionsEnd()
     {
         Play("enter Marker_1_1 Police", "wait 0.1", "enter Checkpoint_1_1 Police");
@@ -153,7 +153,7 @@ public class JobTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("current_mission", -1));
     }
 
-    [Fact] // J10
+    [Fact]
     public void SpecialEndingPlaysItsExplosion()
     {
         Play("enter Marker_1_2 Police", "wait 0.1", "enter Checkpoint_1_2 Police");
@@ -163,7 +163,7 @@ public class JobTests : GameTest
         Assert.False(Shown("Explosion") || Shown("mission1_2") || Shown("Special_cam"));
     }
 
-    [Fact] // J11
+    [Fact]
     public void ResultScreenPaysDoubleAfterTheVideo()
     {
         Play("enter Marker_1_1 Police", "wait 0.1", "enter Checkpoint_1_1 Police", "enter Checkpoint_1_1_last Police", "wait 0.1");
@@ -177,7 +177,7 @@ public class JobTests : GameTest
         Assert.True(Shown("GUI") && !Shown("Mission_status"));
     }
 
-    [Fact] // J11, J12
+    [Fact]
     public void PlayerDeathFailsTheMissionAndCloseRestartsIt()
     {
         Play("enter Marker_1_2 Police", "wait 0.1", "move Police 45 0 0", "wait 6");
@@ -189,7 +189,7 @@ public class JobTests : GameTest
         Assert.Equal(100, Saves.Health);
     }
 
-    [Fact] // J13
+    [Fact]
     public void BrandingLinksRatingAndInterstitial()
     {
         var log = new StringWriter();
@@ -206,7 +206,7 @@ public class JobTests : GameTest
         Assert.False(Shown("Loading_small") || Shown("Loading_big"));
     }
 
-    [Fact] // J14
+    [Fact]
     public void UnpaidPurchaseGivesNothing()
     {
         Play("click Shop buy_pack1");
@@ -214,7 +214,7 @@ public class JobTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("adsFree"));
     }
 
-    [Fact] // J15
+    [Fact]
     public void ControlTutorialHidesAfterFourSeconds()
     {
         Assert.True(Shown("Control_tutorial"));
@@ -222,7 +222,7 @@ public class JobTests : GameTest
         Assert.False(Shown("Control_tutorial"));
     }
 
-    [Fact] // J16
+    [Fact]
     public void ProgressSurvivesARestart()
     {
         string dir = Directory.CreateTempSubdirectory().FullName;
