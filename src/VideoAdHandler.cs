@@ -17,7 +17,7 @@ public class VideoAdHandler : MonoBehaviour {
 		HZIncentivizedAd.Fetch ();
         
 
-        HZIncentivizedAd.AdDisplayListener listenr = delegate(string adState, string adTag) {
+        HZIncentivizedAd.AdDisplayListener listener = delegate(string adState, string adTag) {
             if (adState.Equals("incentivized_result_complete"))
             {
                 Debug.Log("Reward video Completed");
@@ -50,7 +50,7 @@ public class VideoAdHandler : MonoBehaviour {
             }
 
         };
-        HZIncentivizedAd.SetDisplayListener(listenr);
+        HZIncentivizedAd.SetDisplayListener(listener);
     }
 
 
